@@ -44,6 +44,14 @@ namespace PrintingPosters
 
 		private System.ComponentModel.Container components;
 
+		public DrawArea()
+		{
+			InitializeComponent();
+			zoom = 100;
+			imageObject = new DrawPicture(RectangleF.Empty, null);
+			catchRectangle = new CatchRectangle(this);
+		}
+
 		public Color IgnoreColor
 		{
 			get
@@ -493,6 +501,24 @@ namespace PrintingPosters
 			// Returns the middle of the path's bounding box. For X from 10 to 30 and Y from 0 to
 			// 40, it returns (20, 20).
 			return new Point(sX + (cX - sX) / 2, sY + (cY - sY) / 2);
+		}
+
+		/// <summary>
+		/// Returns a new flattened path: the figure grown by width pixels on every side, scaled
+		/// about the middle of its bounding box. The given path stays as it is.
+		/// </summary>
+		GraphicsPath CreateWidePath(GraphicsPath gp, int width, float flatness)
+		{
+			GraphicsPath widePath = (GraphicsPath)gp.Clone();
+			RectangleF bounds = gp.GetBounds();
+			Point center = GetCenterPoint(gp);
+			Matrix matrix = new Matrix();
+			matrix.Translate(center.X, center.Y);
+			matrix.Scale((bounds.Width + 2 * width) / bounds.Width, (bounds.Height + 2 * width) / bounds.Height);
+			matrix.Translate(-center.X, -center.Y);
+			widePath.Flatten(matrix, flatness);
+			matrix.Dispose();
+			return widePath;
 		}
 
 		private unsafe Bitmap SetGrayscalePalette(Bitmap srcImg, bool forPrinting, float dpi, int wholeSrcImageWidth)

@@ -71,6 +71,18 @@ namespace PrintingPosters
 			this.image = image;
 		}
 
+		/// <summary>
+		/// Takes a new original picture; Rect becomes its size in image units, or empty for none.
+		/// </summary>
+		public void AssignOriginalImage(Bitmap image)
+		{
+			this.image = image;
+			if(image != null)
+				rect = new RectangleF(0, 0, image.Width, image.Height);
+			else
+				rect = RectangleF.Empty;
+		}
+
 
 		// Refresh the structures if zoom setting changed.
 		public void RefreshDrawingPicture(float zoom)

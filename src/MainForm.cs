@@ -17,6 +17,480 @@ using System.Resources;
 namespace PrintingPosters
 {
 	/// <summary>
+	/// The main window: the picture with its print frame in a scrolling panel, a menu that opens,
+	/// zooms and shows the tool windows, and the handlers the tool windows forward to.
+	/// </summary>
+	public class FormMain : System.Windows.Forms.Form
+	{
+		private System.ComponentModel.IContainer components;
+		private System.Windows.Forms.MainMenu mainMenu1;
+		private System.Windows.Forms.MenuItem mnFile;
+		private System.Windows.Forms.MenuItem mnOpen;
+		private System.Windows.Forms.MenuItem mnImage;
+		private System.Windows.Forms.MenuItem mnIncreas10;
+		private System.Windows.Forms.MenuItem mnDecrease10;
+		private System.Windows.Forms.MenuItem mnOriginalSize;
+		private System.Windows.Forms.MenuItem mnTools;
+		private System.Windows.Forms.MenuItem mnImageSizeForm;
+		private System.Windows.Forms.MenuItem mnLassoForm;
+		private System.Windows.Forms.MenuItem mnTextForm;
+		private System.Windows.Forms.Panel pnlPicture;
+		private System.Windows.Forms.OpenFileDialog openFileDialog1;
+		public System.Windows.Forms.ColorDialog colorDialog1;
+		public DrawArea drawArea;
+		public ImageSizeForm imageSizeForm;
+		public LassoForm lassoForm;
+		public TextForm textForm;
+
+		// The picture as opened, at its own size; null until a picture is open
+		private Bitmap originalImage;
+		private Scissors scissors;
+		private TextObject textObject;
+		// The colour the next text label starts with
+		private Color fontColor = Color.Black;
+
+		[STAThread]
+		static void Main(string[] args)
+		{
+			FormMain form = new FormMain();
+			if (args.Length > 0)
+				form.OpenImage(args[0]);
+			Application.Run(form);
+		}
+
+		public FormMain()
+		{
+			InitializeComponent();
+			imageSizeForm = new ImageSizeForm();
+			lassoForm = new LassoForm();
+			textForm = new TextForm();
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && components != null)
+			{
+				components.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+
+		#region Windows Form Designer generated code
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{
+			this.components = new System.ComponentModel.Container();
+			this.mainMenu1 = new System.Windows.Forms.MainMenu(this.components);
+			this.mnFile = new System.Windows.Forms.MenuItem();
+			this.mnOpen = new System.Windows.Forms.MenuItem();
+			this.mnImage = new System.Windows.Forms.MenuItem();
+			this.mnIncreas10 = new System.Windows.Forms.MenuItem();
+			this.mnDecrease10 = new System.Windows.Forms.MenuItem();
+			this.mnOriginalSize = new System.Windows.Forms.MenuItem();
+			this.mnTools = new System.Windows.Forms.MenuItem();
+			this.mnImageSizeForm = new System.Windows.Forms.MenuItem();
+			this.mnLassoForm = new System.Windows.Forms.MenuItem();
+			this.mnTextForm = new System.Windows.Forms.MenuItem();
+			this.pnlPicture = new System.Windows.Forms.Panel();
+			this.drawArea = new PrintingPosters.DrawArea();
+			this.openFileDialog1 = new System.Windows.Forms.OpenFileDialog();
+			this.colorDialog1 = new System.Windows.Forms.ColorDialog();
+			this.pnlPicture.SuspendLayout();
+			this.SuspendLayout();
+			// 
+			// mainMenu1
+			// 
+			this.mainMenu1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+																					  this.mnFile,
+																					  this.mnImage,
+																					  this.mnTools});
+			// 
+			// mnFile
+			// 
+			this.mnFile.Index = 0;
+			this.mnFile.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+																				   this.mnOpen});
+			this.mnFile.Text = "&File";
+			// 
+			// mnOpen
+			// 
+			this.mnOpen.Index = 0;
+			this.mnOpen.Text = "&Open...";
+			this.mnOpen.Click += new System.EventHandler(this.mnOpen_Click);
+			// 
+			// mnImage
+			// 
+			this.mnImage.Index = 1;
+			this.mnImage.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+																					this.mnIncreas10,
+																					this.mnDecrease10,
+																					this.mnOriginalSize});
+			this.mnImage.Text = "&Image";
+			// 
+			// mnIncreas10
+			// 
+			this.mnIncreas10.Index = 0;
+			this.mnIncreas10.Text = "&Increase 10%";
+			this.mnIncreas10.Click += new System.EventHandler(this.mnIncreas10_Click);
+			// 
+			// mnDecrease10
+			// 
+			this.mnDecrease10.Index = 1;
+			this.mnDecrease10.Text = "&Decrease 10%";
+			this.mnDecrease10.Click += new System.EventHandler(this.mnDecrease10_Click);
+			// 
+			// mnOriginalSize
+			// 
+			this.mnOriginalSize.Index = 2;
+			this.mnOriginalSize.Text = "&Original Size";
+			this.mnOriginalSize.Click += new System.EventHandler(this.mnOriginalSize_Click);
+			// 
+			// mnTools
+			// 
+			this.mnTools.Index = 2;
+			this.mnTools.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+																					this.mnImageSizeForm,
+																					this.mnLassoForm,
+																					this.mnTextForm});
+			this.mnTools.Text = "&Tools";
+			// 
+			// mnImageSizeForm
+			// 
+			this.mnImageSizeForm.Checked = true;
+			this.mnImageSizeForm.Index = 0;
+			this.mnImageSizeForm.Text = "Image &Size";
+			this.mnImageSizeForm.Click += new System.EventHandler(this.mnImageSizeForm_Click);
+			// 
+			// mnLassoForm
+			// 
+			this.mnLassoForm.Checked = true;
+			this.mnLassoForm.Index = 1;
+			this.mnLassoForm.Text = "&Lasso";
+			this.mnLassoForm.Click += new System.EventHandler(this.mnLassoForm_Click);
+			// 
+			// mnTextForm
+			// 
+			this.mnTextForm.Checked = true;
+			this.mnTextForm.Index = 2;
+			this.mnTextForm.Text = "&Text";
+			this.mnTextForm.Click += new System.EventHandler(this.mnTextForm_Click);
+			// 
+			// pnlPicture
+			// 
+			this.pnlPicture.AutoScroll = true;
+			this.pnlPicture.BackColor = System.Drawing.SystemColors.AppWorkspace;
+			this.pnlPicture.Controls.Add(this.drawArea);
+			this.pnlPicture.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.pnlPicture.Location = new System.Drawing.Point(0, 0);
+			this.pnlPicture.Name = "pnlPicture";
+			this.pnlPicture.Size = new System.Drawing.Size(640, 480);
+			this.pnlPicture.TabIndex = 0;
+			// 
+			// drawArea
+			// 
+			this.drawArea.Location = new System.Drawing.Point(0, 0);
+			this.drawArea.Name = "drawArea";
+			this.drawArea.Size = new System.Drawing.Size(100, 100);
+			this.drawArea.TabIndex = 0;
+			this.drawArea.Visible = false;
+			// 
+			// openFileDialog1
+			// 
+			this.openFileDialog1.Filter = "Image files|*.bmp;*.gif;*.jpg;*.jpeg;*.png;*.tif;*.tiff|All files|*.*";
+			// 
+			// FormMain
+			// 
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
+			this.ClientSize = new System.Drawing.Size(640, 480);
+			this.Controls.Add(this.pnlPicture);
+			this.Location = new System.Drawing.Point(0, 0);
+			this.Menu = this.mainMenu1;
+			this.Name = "FormMain";
+			this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
+			this.Text = "Printing Posters";
+			this.Load += new System.EventHandler(this.FormMain_Load);
+			this.pnlPicture.ResumeLayout(false);
+			this.ResumeLayout(false);
+
+		}
+		#endregion
+
+		private void FormMain_Load(object sender, System.EventArgs e)
+		{
+			imageSizeForm.Display(this);
+			lassoForm.Display(this);
+			textForm.Display(this);
+		}
+
+		private void mnOpen_Click(object sender, System.EventArgs e)
+		{
+			if (openFileDialog1.ShowDialog(this) == DialogResult.OK)
+				OpenImage(openFileDialog1.FileName);
+		}
+
+		/// <summary>
+		/// Opens a picture as a new 32-bit copy, so that the file stays free and Graphics can draw
+		/// on it, drops the previous picture's lasso and text, and frames the whole picture.
+		/// </summary>
+		public void OpenImage(string fileName)
+		{
+			Bitmap image;
+			using (Image fileImage = Image.FromFile(fileName))
+			{
+				image = new Bitmap(fileImage.Width, fileImage.Height);
+				image.SetResolution(fileImage.HorizontalResolution, fileImage.VerticalResolution);
+				Graphics g = Graphics.FromImage(image);
+				g.DrawImage(fileImage, 0, 0, fileImage.Width, fileImage.Height);
+				g.Dispose();
+			}
+			btnTextObjectDelete_Click(this, EventArgs.Empty);
+			btnMagneticLassoCancel_Click(this, EventArgs.Empty);
+			originalImage = image;
+			drawArea.AssignOriginalImage(image);
+			drawArea.CatchRectangleObject.SetStartPoint(0, 0, image.Width, image.Height);
+			drawArea.Visible = true;
+			drawArea.Refresh();
+		}
+
+		private void mnImageSizeForm_Click(object sender, System.EventArgs e)
+		{
+			ShowOrHide(mnImageSizeForm, imageSizeForm);
+		}
+
+		private void mnLassoForm_Click(object sender, System.EventArgs e)
+		{
+			ShowOrHide(mnLassoForm, lassoForm);
+		}
+
+		private void mnTextForm_Click(object sender, System.EventArgs e)
+		{
+			ShowOrHide(mnTextForm, textForm);
+		}
+
+		private void ShowOrHide(MenuItem menuItem, BaseDialogForm toolWindow)
+		{
+			if (menuItem.Checked)
+				toolWindow.Hide();
+			else
+				toolWindow.Display(this);
+			menuItem.Checked = !menuItem.Checked;
+		}
+
+		public void SetImageSizeFormUncheck()
+		{
+			mnImageSizeForm.Checked = false;
+		}
+
+		public void SetLassoFormUncheck()
+		{
+			mnLassoForm.Checked = false;
+		}
+
+		public void SetTextFormUncheck()
+		{
+			mnTextForm.Checked = false;
+		}
+
+		public void mnIncreas10_Click(object sender, System.EventArgs e)
+		{
+			SetZoom(Math.Min((float)Math.Round(drawArea.Zoom * 1.1), (float)imageSizeForm.nbImageSize.Maximum));
+		}
+
+		public void mnDecrease10_Click(object sender, System.EventArgs e)
+		{
+			SetZoom((float)Math.Round(drawArea.Zoom * 0.9));
+		}
+
+		public void mnOriginalSize_Click(object sender, System.EventArgs e)
+		{
+			SetZoom(100);
+		}
+
+		public void nbImageSize_ValueChanged(object sender, System.EventArgs e)
+		{
+			SetZoom((float)imageSizeForm.nbImageSize.Value);
+		}
+
+		/// <summary>
+		/// Shows the picture at a new zoom, and the zoom in force in the Image Size box. A zoom of 0
+		/// can't be shown and leaves the zoom as it is.
+		/// </summary>
+		private void SetZoom(float zoom)
+		{
+			if (originalImage == null)
+				return;
+			if (zoom != 0 && zoom != drawArea.Zoom)
+			{
+				drawArea.Zoom = zoom;
+				drawArea.RefreshDrawingPicture();
+				drawArea.Refresh();
+			}
+			imageSizeForm.nbImageSize.Value = Convert.ToDecimal(drawArea.Zoom);
+		}
+
+		/// <summary>
+		/// Starts a magnetic lasso on the picture as it is shown now, in place of any earlier one.
+		/// </summary>
+		public void btnMagicLasso_Click(object sender, System.EventArgs e)
+		{
+			if (originalImage == null)
+				return;
+			btnMagneticLassoCancel_Click(sender, e);
+			scissors = new Scissors(drawArea.GetDrawingImage(), drawArea, originalImage, false);
+			scissors.SetContourColor(lassoForm.btnContourColor.BackColor);
+			drawArea.ImageWidthWhenLassoStart = originalImage.Width;
+			drawArea.ZoomWhenLassoStart = drawArea.Zoom;
+			drawArea.BlurWidth = (int)lassoForm.BlurWidth;
+			drawArea.RefreshScissors(scissors);
+			drawArea.DrawScissors = true;
+			drawArea.Refresh();
+		}
+
+		/// <summary>
+		/// Drops the lasso and its effect, and shows the picture in colour again.
+		/// </summary>
+		public void btnMagneticLassoCancel_Click(object sender, System.EventArgs e)
+		{
+			if (originalImage == null)
+				return;
+			scissors = null;
+			drawArea.RefreshScissors(null);
+			drawArea.DrawScissors = false;
+			drawArea.Graying = false;
+			drawArea.RefreshDrawingPicture();
+			drawArea.Refresh();
+		}
+
+		public void btnContourColor_Click(object sender, System.EventArgs e)
+		{
+			if (originalImage == null)
+				return;
+			colorDialog1.Color = lassoForm.btnContourColor.BackColor;
+			if (colorDialog1.ShowDialog(this) != DialogResult.OK)
+				return;
+			lassoForm.btnContourColor.BackColor = colorDialog1.Color;
+			if (scissors != null)
+				scissors.SetContourColor(colorDialog1.Color);
+			drawArea.Refresh();
+		}
+
+		public void nbBlurWidth_ValueChanged(object sender, System.EventArgs e)
+		{
+			int blurWidth = (int)lassoForm.BlurWidth;
+			if (originalImage == null || drawArea.BlurWidth == blurWidth)
+				return;
+			drawArea.BlurWidth = blurWidth;
+			if (drawArea.Graying)
+			{
+				drawArea.RefreshDrawingPicture();
+				drawArea.Refresh();
+			}
+		}
+
+		/// <summary>
+		/// Reading the box commits a width typed into it, which the value change then applies.
+		/// </summary>
+		public void nbBlurWidth_Leave(object sender, System.EventArgs e)
+		{
+			nbBlurWidth_ValueChanged(sender, e);
+		}
+
+		/// <summary>
+		/// Ends the lasso and turns the picture grey outside it, with a soft border.
+		/// </summary>
+		public void btnApply_Click(object sender, System.EventArgs e)
+		{
+			if (scissors == null)
+				return;
+			scissors.workMode = -1;
+			drawArea.DrawScissors = false;
+			drawArea.Graying = true;
+			drawArea.RefreshDrawingPicture();
+			drawArea.Refresh();
+		}
+
+		/// <summary>
+		/// Puts a new text label on the picture, its drag square at (10,10).
+		/// </summary>
+		public void btnFont_Click(object sender, System.EventArgs e)
+		{
+			if (originalImage == null)
+				return;
+			string fontName = "Arial";
+			if (textForm.fontComboBox1.SelectedIndex >= 0)
+				fontName = textForm.fontComboBox1.Text;
+			textObject = new TextObject(originalImage, drawArea, fontColor, (float)textForm.nbFontSize.Value, fontName);
+			drawArea.RefreshTextObject(textObject);
+			drawArea.Refresh();
+		}
+
+		public void btnEditText_Click(object sender, System.EventArgs e)
+		{
+			if (textObject != null)
+				new TextEditDlg().Execute(textObject);
+		}
+
+		public void btnFontColor_Click(object sender, System.EventArgs e)
+		{
+			colorDialog1.Color = fontColor;
+			if (colorDialog1.ShowDialog(this) != DialogResult.OK)
+				return;
+			fontColor = colorDialog1.Color;
+			if (textObject != null)
+				textObject.FontColor = fontColor;
+		}
+
+		public void nbFontSize_ValueChanged(object sender, System.EventArgs e)
+		{
+			if (textObject != null)
+				textObject.FontSize = (float)textForm.nbFontSize.Value;
+		}
+
+		public void fontComboBox1_SelectedIndexChanged(object sender, System.EventArgs e)
+		{
+			if (textObject != null && textForm.fontComboBox1.SelectedIndex >= 0)
+				textObject.FontName = textForm.fontComboBox1.Text;
+		}
+
+		/// <summary>
+		/// Draws the label into the picture for good, then drops it.
+		/// </summary>
+		public void btnApplyText_Click(object sender, System.EventArgs e)
+		{
+			if (textObject == null)
+				return;
+			textObject.ApplyFontObject(originalImage);
+			drawArea.RefreshDrawingPicture();
+			btnTextObjectDelete_Click(sender, e);
+		}
+
+		/// <summary>
+		/// Drops the label and leaves the picture as it was.
+		/// </summary>
+		public void btnTextObjectDelete_Click(object sender, System.EventArgs e)
+		{
+			if (textObject == null)
+				return;
+			textObject = null;
+			drawArea.RefreshTextObject(null);
+			drawArea.Refresh();
+		}
+
+		/// <summary>
+		/// The other tool windows' Click: while a label is on the picture, it must be applied or
+		/// cancelled first.
+		/// </summary>
+		public void UnableDuringText(object sender, System.EventArgs e)
+		{
+			if (textObject != null)
+				MessageBox.Show("Apply or cancel the text first: click 'Apply' or 'Cancel' in the 'Text Tool' window.");
+		}
+	}
+
+	/// <summary>
 	/// The CatchRectangle class represents a region you can interact with through
 	/// the user interface by dragging and clicking.
 	/// </summary>
@@ -54,6 +528,11 @@ namespace PrintingPosters
 			{
 				originalImageForStore = value;
 			}
+		}
+
+		public CatchRectangle(Control parent)
+		{
+			this.parent = parent;
 		}
 
 		public void SetStartPoint(int x, int y, int width, int height)
@@ -324,6 +803,60 @@ namespace PrintingPosters
 					parent.Refresh();
 				}
 			}
+		}
+
+		/// <summary>
+		/// Moves the handle to a point in image units: a corner (1, 3, 5, 7) or a side (2, 4, 6, 8)
+		/// moves while the opposite sides stay, 9 moves the whole frame keeping the grab point
+		/// under the pointer, and 0 moves nothing.
+		/// </summary>
+		void MoveHandleTo(Point point, int handleNumber)
+		{
+			int left = x;
+			int top = y;
+			int right = x + width;
+			int bottom = y + height;
+			switch (handleNumber)
+			{
+				case 1:
+					left = point.X;
+					top = point.Y;
+					break;
+				case 2:
+					top = point.Y;
+					break;
+				case 3:
+					right = point.X;
+					top = point.Y;
+					break;
+				case 4:
+					right = point.X;
+					break;
+				case 5:
+					right = point.X;
+					bottom = point.Y;
+					break;
+				case 6:
+					bottom = point.Y;
+					break;
+				case 7:
+					left = point.X;
+					bottom = point.Y;
+					break;
+				case 8:
+					left = point.X;
+					break;
+				case 9:
+					left = point.X - oldXw;
+					top = point.Y - oldYw;
+					right = left + width;
+					bottom = top + height;
+					break;
+			}
+			x = left;
+			y = top;
+			width = right - left;
+			height = bottom - top;
 		}
 
 		/// <summary>

@@ -73,12 +73,12 @@ namespace PrintingPosters
 			imgColor = (Bitmap)img;
 			workMode = 1;
 			contourList = new ArrayList();
+			this.isSimpleLasso = isSimpleLasso;			
 
 			loadPixelArray();
 			status =STATUS_FREEZE;
 			this.drawArea = drawArea;	
 			this.originalImage = originalImage;
-			this.isSimpleLasso = isSimpleLasso;			
 		}
 
 		/// <summary>
@@ -600,6 +600,31 @@ namespace PrintingPosters
 			for(int i=0;i<pList.Count;i++)
 				pdList[i] = (Point)pList[i];
 			return pdList;
+		}
+
+		/// <summary>
+		/// Draws the finished segments and the active one in the lasso colour. Their points are
+		/// screen pixels at the zoom the lasso started with, so they are scaled to image units.
+		/// </summary>
+		public void drawContour(Graphics g)
+		{
+			float k = 100 / drawArea.ZoomWhenLassoStart;
+			ArrayList contours = new ArrayList(contourList);
+			if (activeContour != null)
+				contours.Add(activeContour);
+			Pen pen = new Pen(contourColor, 1);
+			foreach (Contour contour in contours)
+			{
+				PointF[] points = new PointF[contour.node.Count];
+				for (int i = 0; i < points.Length; i++)
+				{
+					PixelNode node = (PixelNode)contour.node[i];
+					points[i] = new PointF(node.col * k, node.row * k);
+				}
+				if (points.Length > 1)
+					g.DrawLines(pen, points);
+			}
+			pen.Dispose();
 		}
 
 		public void SetContourColor( Color color )

@@ -16,6 +16,11 @@ namespace PrintingPosters
 		/// </summary>
 		private System.ComponentModel.IContainer components = null;
 
+		public TextEditDlg()
+		{
+			InitializeComponent();
+		}
+
 		protected override void Dispose( bool disposing )
 		{
 			if( disposing )
@@ -134,6 +139,25 @@ namespace PrintingPosters
 			if ( tAnswer)
 				textObject.Text = tbText.Text;
 			return tAnswer;
+		}
+
+		/// <summary>
+		/// The dialog opens with its header where the mouse pointer is, on the Edit Text button
+		/// that was just clicked.
+		/// </summary>
+		private void SetHeaderPosition()
+		{
+			position = Control.MousePosition;
+		}
+
+		private void buttonOk_Click(object sender, System.EventArgs e)
+		{
+			DialogResult = DialogResult.OK;
+		}
+
+		private void buttonCancel_Click(object sender, System.EventArgs e)
+		{
+			DialogResult = DialogResult.Cancel;
 		}
 	}
 }
