@@ -1,6 +1,6 @@
 using System;
 using System.Drawing;
-using System.Drawing.Drawing2D;
+using System.Windows.Forms;
 using Xunit;
 
 namespace PrintingPosters.Tests
@@ -51,19 +51,28 @@ namespace PrintingPosters.Tests
 		[Fact]
 		public void PathBetweenClicksRunsAlongTheEdge()
 		{
-			// On a disc the edge is an arc: straight lines between the four clicks would leave out
-			// the disc's rim between them.
-			Bitmap picture = Ui.Picture(120, 120, Ground, Ground, Rectangle.Empty);
+			// From the top of a dark disc to its bottom the path runs round half its rim in about 70
+			// steps, diagonal where the rim is. A path across the disc, or one that steps square
+			// where the rim runs diagonally, is another path or a longer one.
+			Bitmap picture = Ui.Picture(80, 80, Color.White, Color.White, Rectangle.Empty);
 			using (Graphics g = Graphics.FromImage(picture))
-				g.FillEllipse(Brushes.Yellow, 30, 30, 60, 60);
-			using (FormMain form = Ui.Start(picture))
+				g.FillEllipse(Brushes.Black, 15, 15, 50, 50);
+			using (Form host = new Form())
 			{
-				form.lassoForm.nbBlurWidth.Value = 0;
-				Lasso(form, new Point(60, 30), new Point(90, 60), new Point(60, 90), new Point(30, 60));
-				form.lassoForm.btnApply.PerformClick();
-				foreach (Point rim in new[] { new Point(78, 42), new Point(78, 78), new Point(42, 78), new Point(42, 42) })
-					Assert.Equal(Color.Yellow.ToArgb(), Shown(form, rim.X, rim.Y).ToArgb());
-				Assert.True(Ui.IsGrey(Shown(form, 84, 36)));
+				DrawArea area = new DrawArea();
+				host.Controls.Add(area);
+				Scissors scissors = new Scissors(picture, area, picture, false);
+				scissors.MouseDown(area, new MouseEventArgs(MouseButtons.Left, 1, 40, 15, 0));
+				scissors.MouseMove(area, new MouseEventArgs(MouseButtons.None, 0, 40, 64, 0));
+				scissors.MouseDown(area, new MouseEventArgs(MouseButtons.Left, 1, 40, 64, 0));
+
+				Point[] path = scissors.GetAllPoints();
+				Assert.InRange(path.Length, 60, 72);
+				foreach (Point point in path)
+				{
+					double radius = Math.Sqrt((point.X - 39.5) * (point.X - 39.5) + (point.Y - 39.5) * (point.Y - 39.5));
+					Assert.InRange(radius, 23, 27);
+				}
 			}
 		}
 
