@@ -10,14 +10,17 @@ namespace PrintingPosters.Tests
 		static readonly Color Ground = Color.FromArgb(100, 150, 250);
 
 		/// <summary>
-		/// Starts a lasso and clicks at each point in turn, then on the first again to close it.
+		/// Opens a red square on a blue ground, lassoes it with clicks on its corners, closing on
+		/// the first, and applies the lasso.
 		/// </summary>
-		static void Lasso(FormMain form, params Point[] points)
+		static FormMain StartWithTheSquareLassoed()
 		{
+			FormMain form = Ui.Start(Ui.Picture(120, 120, Ground, Color.Red, new Rectangle(40, 40, 40, 40)));
 			form.lassoForm.btnMagicLasso.PerformClick();
-			foreach (Point point in points)
-				Ui.Click(form.drawArea, point.X, point.Y);
-			Ui.Click(form.drawArea, points[0].X, points[0].Y);
+			foreach (Point corner in new[] { new Point(40, 40), new Point(79, 40), new Point(79, 79), new Point(40, 79), new Point(40, 40) })
+				Ui.Click(form.drawArea, corner.X, corner.Y);
+			form.lassoForm.btnApply.PerformClick();
+			return form;
 		}
 
 		static Color Shown(FormMain form, int x, int y)
@@ -28,11 +31,8 @@ namespace PrintingPosters.Tests
 		[Fact]
 		public void ApplyGreysTheGroundAndCancelBringsItsColourBack()
 		{
-			Bitmap picture = Ui.Picture(120, 120, Ground, Color.Red, new Rectangle(40, 40, 40, 40));
-			using (FormMain form = Ui.Start(picture))
+			using (FormMain form = StartWithTheSquareLassoed())
 			{
-				Lasso(form, new Point(40, 40), new Point(79, 40), new Point(79, 79), new Point(40, 79));
-				form.lassoForm.btnApply.PerformClick();
 				Assert.Equal(Color.Red.ToArgb(), Shown(form, 60, 60).ToArgb());
 				Assert.True(Ui.IsGrey(Shown(form, 10, 10)));
 				Assert.True(Ui.IsGrey(Shown(form, 110, 60)));
@@ -79,11 +79,8 @@ namespace PrintingPosters.Tests
 		[Fact]
 		public void BorderWidthSoftensTheEdgeOutsideTheLasso()
 		{
-			Bitmap picture = Ui.Picture(120, 120, Ground, Color.Red, new Rectangle(40, 40, 40, 40));
-			using (FormMain form = Ui.Start(picture))
+			using (FormMain form = StartWithTheSquareLassoed())
 			{
-				Lasso(form, new Point(40, 40), new Point(79, 40), new Point(79, 79), new Point(40, 79));
-				form.lassoForm.btnApply.PerformClick();
 				// Within the border the ground keeps some of its colour; beyond it, none.
 				Color border = Shown(form, 60, 37);
 				Assert.False(Ui.IsGrey(border));
