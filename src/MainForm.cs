@@ -754,7 +754,7 @@ namespace PrintingPosters
 
 				// Moves that fall outside the image are dropped here. MouseUp clamps them instead,
 				// so the frame still ends on the image edge.
-				if (e.X >= 0 && e.Y >= 0 && e.X <= GetUnZoomCoordinate(CurrentImage.Width + zeroPoint.X) && e.Y <= GetUnZoomCoordinate(CurrentImage.Height + zeroPoint.Y))
+				if (e.X >= 0 && e.Y >= 0 && e.X <= GetUnZoomCoordinate(CurrentImage.Width) + zeroPoint.X && e.Y <= GetUnZoomCoordinate(CurrentImage.Height) + zeroPoint.Y)
 				{
 					MoveHandleTo(lastPoint, this.handleNumber);
 					((DrawArea)parent).Refresh();
