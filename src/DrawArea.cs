@@ -248,6 +248,7 @@ namespace PrintingPosters
 			myMatrix.Translate((ObjectZeroPoint.X), ObjectZeroPoint.Y);
 			myMatrix.Scale((Zoom) / 100, (Zoom) / 100);
 			e.Graphics.Transform = myMatrix;
+			myMatrix.Dispose();
 
 			// Draws the zoomed or grey copy when one exists, otherwise the original.
 			if(imageObject.DrawingImage != null)
@@ -623,10 +624,13 @@ namespace PrintingPosters
 					pathOrig = new System.Drawing.Drawing2D.GraphicsPath();
 					for(int i = 0; i < graphicsPaths.Count; i++)
 					{
+						System.Drawing.Drawing2D.GraphicsPath figure;
 						if(useBlur)
-							pathOrig.AddPath(CreateWidePath((System.Drawing.Drawing2D.GraphicsPath)(graphicsPaths[i]), j+1, 1f), false);
+							figure = CreateWidePath((System.Drawing.Drawing2D.GraphicsPath)(graphicsPaths[i]), j+1, 1f);
 						else
-							pathOrig.AddPath((System.Drawing.Drawing2D.GraphicsPath)((System.Drawing.Drawing2D.GraphicsPath)graphicsPaths[i]).Clone(), false);
+							figure = (System.Drawing.Drawing2D.GraphicsPath)((System.Drawing.Drawing2D.GraphicsPath)graphicsPaths[i]).Clone();
+						pathOrig.AddPath(figure, false);
+						figure.Dispose();
 					}
 
 					gr.SetClip(pathOrig);
@@ -669,6 +673,7 @@ namespace PrintingPosters
 						srcImg.Height,
 						GraphicsUnit.Pixel,
 						imageAttrib);
+					imageAttrib.Dispose();
 
 					gr.ResetClip();
 					pathOrig.Dispose();

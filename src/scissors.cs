@@ -494,7 +494,9 @@ namespace PrintingPosters
 				wPath = new GraphicsPath();
 				for (int i = 0; i < wPaths.Count; i++)
 				{
-					wPath.AddPath((GraphicsPath)((GraphicsPath)wPaths[i]).Clone(), false);
+					GraphicsPath figure = (GraphicsPath)((GraphicsPath)wPaths[i]).Clone();
+					wPath.AddPath(figure, false);
+					figure.Dispose();
 				}
 
 				tGraphics.SetClip(wPath);
