@@ -253,11 +253,11 @@ namespace PrintingPosters
 			// Draws the zoomed or grey copy when one exists, otherwise the original.
 			if(imageObject.DrawingImage != null)
 			{
-				e.Graphics.DrawImage(imageObject.DrawingImage, (RectangleF)imageObject.Rect);
+				e.Graphics.DrawImage(imageObject.DrawingImage, imageObject.Rect);
 			}
 			else
 			{
-				e.Graphics.DrawImage(imageObject.OriginalImage, (RectangleF)imageObject.Rect);
+				e.Graphics.DrawImage(imageObject.OriginalImage, imageObject.Rect);
 			}
 			// The order sets the layering: image, then frame, page lines, contour, text, and the
 			// colour contour on top.
@@ -342,7 +342,7 @@ namespace PrintingPosters
 					y = y + ih;
 					if(y <= h + catchRectangle.Rect.Top)
 					{
-						g.DrawLine(pen, (float)catchRectangle.Rect.Left, y, (float)(w + catchRectangle.Rect.Left), y);
+						g.DrawLine(pen, catchRectangle.Rect.Left, y, w + catchRectangle.Rect.Left, y);
 					}
 					else
 					{
@@ -353,7 +353,7 @@ namespace PrintingPosters
 				}
 				if(x <= w + catchRectangle.Rect.Left)
 				{
-					g.DrawLine(pen, x, (float)catchRectangle.Rect.Top, x, (float)(h + catchRectangle.Rect.Top));
+					g.DrawLine(pen, x, catchRectangle.Rect.Top, x, h + catchRectangle.Rect.Top);
 				}
 				else{
 					g.DrawLine(pen, w + catchRectangle.Rect.Left, (catchRectangle.Rect.Top), w + catchRectangle.Rect.Left, h + catchRectangle.Rect.Top);
@@ -547,7 +547,7 @@ namespace PrintingPosters
 			}
 
 
-			((Control)this.Parent).Cursor = Cursors.WaitCursor;
+			this.Parent.Cursor = Cursors.WaitCursor;
 			Bitmap dstImg = new Bitmap(srcImg.Width, srcImg.Height, srcImg.PixelFormat);
 			System.Drawing.Imaging.BitmapData dstImgData = dstImg.LockBits(new Rectangle(0, 0, srcImg.Width, srcImg.Height),
 				System.Drawing.Imaging.ImageLockMode.ReadWrite, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
@@ -682,7 +682,7 @@ namespace PrintingPosters
 				
 			}
 			
-			((Control)this.Parent).Cursor = Cursors.Default;
+			this.Parent.Cursor = Cursors.Default;
 
 			// The paths made by AddPointsToPath are disposed here. Callers get only the bitmap.
 			for(int i  = 0; i <  graphicsPaths.Count; i++)

@@ -101,7 +101,7 @@ namespace PrintingPosters
 			drawingImage = new Bitmap(width, height);
 			((Bitmap)drawingImage).SetResolution(OriginalImage.HorizontalResolution, OriginalImage.VerticalResolution);
 			Graphics g = Graphics.FromImage(drawingImage);
-			g.DrawImage(OriginalImage, new RectangleF(0.0f, 0.0f, (float)width, (float)height));
+			g.DrawImage(OriginalImage, new RectangleF(0.0f, 0.0f, width, height));
 			g.Dispose();
 
 		}

@@ -107,8 +107,8 @@ namespace PrintingPosters
 
 			// Label coordinates are stored at 100% preview scale, so with imgScale 4, x = 10 maps
 			// to X = 40 on the full image.
-			int X							= Convert.ToInt32(Math.Round((double)(x * imgScale)));
-			int Y							= Convert.ToInt32(Math.Round((double)(y * imgScale)));
+			int X							= Convert.ToInt32(Math.Round(x * imgScale));
+			int Y							= Convert.ToInt32(Math.Round(y * imgScale));
 			//The output of the graphics object
 			gr.DrawString(Text,ft,br,X,Y);
 			//To clear memory
@@ -147,8 +147,8 @@ namespace PrintingPosters
 			float dXY = 3500/drawArea.Zoom;	//the sensitivity of the object
 			// Converts a screen point to 100% coordinates: e.X 150, ObjectZeroPoint.X 50 and Zoom
 			// 200 give 50.
-			int IntX = Convert.ToInt32(Math.Round((double)((e.X - drawArea.ObjectZeroPoint.X) * 100 / drawArea.Zoom)));
-			int IntY = Convert.ToInt32(Math.Round((double)((e.Y - drawArea.ObjectZeroPoint.Y) * 100 / drawArea.Zoom)));
+			int IntX = Convert.ToInt32(Math.Round((e.X - drawArea.ObjectZeroPoint.X) * 100 / drawArea.Zoom));
+			int IntY = Convert.ToInt32(Math.Round((e.Y - drawArea.ObjectZeroPoint.Y) * 100 / drawArea.Zoom));
 			if(isMovingText)
 			{
 				//The move cursor and move captured object
@@ -158,7 +158,7 @@ namespace PrintingPosters
 				drawArea.Refresh();
 			}
 						
-			if(new RectangleF(x - dXY, y - dXY, 2 * dXY, 2 * dXY).Contains((float)IntX, (float)IntY))
+			if(new RectangleF(x - dXY, y - dXY, 2 * dXY, 2 * dXY).Contains(IntX, IntY))
 					drawArea.Cursor = Cursors.SizeAll;
 			else
 				drawArea.Cursor = Cursors.Default;
@@ -167,11 +167,11 @@ namespace PrintingPosters
 		public void MouseDown(object sender, MouseEventArgs e)
 		{
 			float dXY = 3500/drawArea.Zoom;	//the sensitivity of the object
-			int IntX = Convert.ToInt32(Math.Round((double)((e.X - drawArea.ObjectZeroPoint.X) * 100 / drawArea.Zoom)));
-			int IntY = Convert.ToInt32(Math.Round((double)((e.Y - drawArea.ObjectZeroPoint.Y) * 100 / drawArea.Zoom)));
+			int IntX = Convert.ToInt32(Math.Round((e.X - drawArea.ObjectZeroPoint.X) * 100 / drawArea.Zoom));
+			int IntY = Convert.ToInt32(Math.Round((e.Y - drawArea.ObjectZeroPoint.Y) * 100 / drawArea.Zoom));
 			// A drag starts only when the press falls inside the hit box around the current label
 			// position.
-			if(new RectangleF(x - dXY, y - dXY, 2 * dXY, 2 * dXY).Contains((float)IntX, (float)IntY))
+			if(new RectangleF(x - dXY, y - dXY, 2 * dXY, 2 * dXY).Contains(IntX, IntY))
 			{
 				drawArea.Cursor = Cursors.SizeAll;
 				isMovingText = true;

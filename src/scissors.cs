@@ -35,8 +35,8 @@ namespace PrintingPosters
 			// original position in picture
 			float k = Convert.ToSingle(originalImage.Width)/imgColor.Width;
 			Point po;
-			po = new Point( Convert.ToInt32(Math.Round((double)(x*k))),
-				Convert.ToInt32(Math.Round((double)(y*k))));
+			po = new Point( Convert.ToInt32(Math.Round(x*k)),
+				Convert.ToInt32(Math.Round(y*k)));
 			return po;
 		}
 
@@ -49,7 +49,7 @@ namespace PrintingPosters
 		{
 			// coordinate on zoomed image
 			float k = 1.0f;
-			return Convert.ToInt32(Math.Round((double)(x*k))); 
+			return Convert.ToInt32(Math.Round(x*k)); 
 		}
 
 		public Bitmap OriginalImage
@@ -548,8 +548,8 @@ namespace PrintingPosters
 					PixelNode node = contour.getNext();
 					// Nodes at -1 are skipped.
 					if (node.col != -1 && node.row != -1)
-						pList.Add(new Point(Convert.ToInt32(Math.Round((double)(node.col * koef))),
-							Convert.ToInt32(Math.Round((double)(node.row * koef)))));
+						pList.Add(new Point(Convert.ToInt32(Math.Round(node.col * koef)),
+							Convert.ToInt32(Math.Round(node.row * koef))));
 				}
 				Point[] pdList = new Point[pList.Count];
 				// Traced contours were stored cursor to seed, so they are reversed here to run
@@ -595,7 +595,7 @@ namespace PrintingPosters
 				{
 					PixelNode node = contour.getNext();
 					if(node.col!=-1 && node.row!=-1)
-						pList.Add(new Point(Convert.ToInt32(node.col),Convert.ToInt32(node.row)));
+						pList.Add(new Point(node.col,node.row));
 				}	
 			}
 			Point[] pdList = new Point[pList.Count];
