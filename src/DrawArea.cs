@@ -309,15 +309,6 @@ namespace PrintingPosters
 		/// </param>
 		private void PaintPageBounds(Graphics g)
 		{
-			Image img;
-			if(imageObject.DrawingImage != null)
-			{
-				img = imageObject.DrawingImage;
-			}
-			else
-			{
-				img = imageObject.OriginalImage;
-			}
 			float x;
 			float y;
 			int iw = pageWidth;
@@ -386,7 +377,6 @@ namespace PrintingPosters
 					imageObject.RefreshDrawingPicture(this.Zoom);
 					Bitmap bitmap = this.SetGrayscalePalette((Bitmap)imageObject.DrawingImage);
 					imageObject.DrawingImage.Dispose();
-					imageObject.DrawingImage = null;
 					imageObject.DrawingImage = bitmap;
 				}
 				else
@@ -711,7 +701,6 @@ namespace PrintingPosters
 			if(catchRectangle.CurrentImage != null)
 				catchRectangle.CurrentImage.Dispose();
 
-			catchRectangle.CurrentImage = null;
 			catchRectangle.CurrentImage = origImage;
 			imageObject.AssignOriginalImage(origImage);
 			// A null image skips the zoom rebuild, which would otherwise read its width.

@@ -34,10 +34,8 @@ namespace PrintingPosters
 		{
 			// original position in picture
 			float k = Convert.ToSingle(originalImage.Width)/imgColor.Width;
-			Point po;
-			po = new Point( Convert.ToInt32(Math.Round(x*k)),
+			return new Point( Convert.ToInt32(Math.Round(x*k)),
 				Convert.ToInt32(Math.Round(y*k)));
-			return po;
 		}
 
 		
@@ -87,7 +85,6 @@ namespace PrintingPosters
 		/// </summary>
 		public void ScissorsChangeDrawingImage( Image drawingImage, int oldDrawingImageWidth )
 		{
-			imgColor = null;
 			imgColor = (Bitmap)drawingImage;
 			loadPixelArray();		
 		}
@@ -481,11 +478,9 @@ namespace PrintingPosters
 		{
 			GraphicsPath wPath = null;
 			System.Collections.ArrayList wPaths = new System.Collections.ArrayList();
-			float koefX =  1.0f;
-			int wWidth = image.Width;
 			// The Single on the left keeps this as float division. With an image 1000 wide, a
 			// lasso started at width 500 and zoom 100, koefX is 2, so (10,20) maps to (20,40).
-			koefX = Convert.ToSingle(wWidth) / drawArea.ImageWidthWhenLassoStart * 100 /
+			float koefX = Convert.ToSingle(image.Width) / drawArea.ImageWidthWhenLassoStart * 100 /
 				drawArea.ZoomWhenLassoStart;
 			AddPointsToPath(wPaths, koefX);
 			if (wPaths.Count > 0)
@@ -540,8 +535,6 @@ namespace PrintingPosters
 					gpath = new GraphicsPath();
 					gpath.StartFigure();
 				}
-				Point[] points = new Point[contour.node.Count];
-				int j = 0;
 				contour.resetIndex();
 				while (contour.hasNext())
 				{
@@ -588,8 +581,6 @@ namespace PrintingPosters
 			for(int k=0;k<contourList.Count;k++)
 			{
 				Contour  contour = (Contour)contourList[k];
-				Point[] points = new Point[contour.node.Count];
-				int j=0;
 				contour.resetIndex();
 				while( contour.hasNext() )
 				{
