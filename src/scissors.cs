@@ -335,22 +335,20 @@ namespace PrintingPosters
 					{
 						Contour contour = (Contour)contourList[k];
 						Rectangle rect;
+						// A 4x4 box around the point. A seed at (50,50) gives x and y in
+						// 48..51, since Rectangle.Contains excludes the right and bottom
+						// edges.
+						rect = new Rectangle( contour.seed.col-SEED_WIDTH / 2, contour.seed.row-SEED_HEIGHT / 2, SEED_WIDTH, SEED_HEIGHT );
+						if(rect.Contains(pt))
 						{
-							// A 4x4 box around the point. A seed at (50,50) gives x and y in
-							// 48..51, since Rectangle.Contains excludes the right and bottom
-							// edges.
-							rect = new Rectangle( contour.seed.col-SEED_WIDTH / 2, contour.seed.row-SEED_HEIGHT / 2, SEED_WIDTH, SEED_HEIGHT );
-							if(rect.Contains(pt))
-							{
-								closeFlag=true;
-								break;
-							}
-							rect = new Rectangle( contour.end.col-SEED_WIDTH / 2, contour.end.row-SEED_HEIGHT / 2, SEED_WIDTH, SEED_HEIGHT );
-							if( rect.Contains(pt))
-							{
-								closeFlag=true;
-								break;
-							}
+							closeFlag=true;
+							break;
+						}
+						rect = new Rectangle( contour.end.col-SEED_WIDTH / 2, contour.end.row-SEED_HEIGHT / 2, SEED_WIDTH, SEED_HEIGHT );
+						if( rect.Contains(pt))
+						{
+							closeFlag=true;
+							break;
 						}
 					}
 					if( closeFlag )
