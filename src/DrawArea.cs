@@ -470,28 +470,28 @@ namespace PrintingPosters
 		
 		Point GetCenterPoint(System.Drawing.Drawing2D.GraphicsPath gp)
 		{
-			int cX = 0;
-			int cY = 0;
+			int maxX = 0;
+			int maxY = 0;
 			// Starting values for the running minimum and maximum. Any path point beyond 10000
 			// will not lower them.
-			int sX = 10000;
-			int sY = 10000;
+			int minX = 10000;
+			int minY = 10000;
 
 			int length = gp.PointCount;
 			for(int i = 0; i < length; i++)
 			{
-				if (gp.PathPoints[i].X > cX)
-					cX = Convert.ToInt32(gp.PathPoints[i].X);
-				if (gp.PathPoints[i].Y > cY)
-					cY = Convert.ToInt32(gp.PathPoints[i].Y);
-				if (gp.PathPoints[i].X < sX)
-					sX = Convert.ToInt32(gp.PathPoints[i].X);
-				if (gp.PathPoints[i].Y < sY)
-					sY = Convert.ToInt32(gp.PathPoints[i].Y);
+				if (gp.PathPoints[i].X > maxX)
+					maxX = Convert.ToInt32(gp.PathPoints[i].X);
+				if (gp.PathPoints[i].Y > maxY)
+					maxY = Convert.ToInt32(gp.PathPoints[i].Y);
+				if (gp.PathPoints[i].X < minX)
+					minX = Convert.ToInt32(gp.PathPoints[i].X);
+				if (gp.PathPoints[i].Y < minY)
+					minY = Convert.ToInt32(gp.PathPoints[i].Y);
 			}
 			// Returns the middle of the path's bounding box. For X from 10 to 30 and Y from 0 to
 			// 40, it returns (20, 20).
-			return new Point(sX + (cX - sX) / 2, sY + (cY - sY) / 2);
+			return new Point(minX + (maxX - minX) / 2, minY + (maxY - minY) / 2);
 		}
 
 		/// <summary>

@@ -887,7 +887,7 @@ namespace PrintingPosters
 		/// <summary>
 		/// Points to the previous contour. It is used when this one holds too few nodes.
 		/// </summary>
-		public Contour			prevNode;		// This property is used if
+		public Contour			prevContour;	// This property is used if
 												// contour does not have enough nodes
 		private int				idx;
 
