@@ -245,8 +245,8 @@ namespace PrintingPosters
 			// Everything drawn below is in image units. The translation to ObjectZeroPoint and the
 			// Zoom/100 scale map it onto the screen.
 			Matrix myMatrix = new Matrix();
-			myMatrix.Translate((ObjectZeroPoint.X), ObjectZeroPoint.Y);
-			myMatrix.Scale((Zoom) / 100, (Zoom) / 100);
+			myMatrix.Translate(ObjectZeroPoint.X, ObjectZeroPoint.Y);
+			myMatrix.Scale(Zoom / 100, Zoom / 100);
 			e.Graphics.Transform = myMatrix;
 			myMatrix.Dispose();
 
@@ -530,10 +530,7 @@ namespace PrintingPosters
 				// zoom, to this image. With a start width of 400 at Zoom 100 and a target width of
 				// 800, the factor is 2.
 				wholeZoom = Convert.ToSingle(wholeSrcImageWidth) / ImageWidthWhenLassoStart * 100 / ZoomWhenLassoStart;
-				if(forPrinting)
-					scissors.AddPointsToPath(graphicsPaths, wholeZoom);
-				else
-					scissors.AddPointsToPath(graphicsPaths, wholeZoom);
+				scissors.AddPointsToPath(graphicsPaths, wholeZoom);
 			}
 
 
